@@ -1,0 +1,32 @@
+/*
+ * Stand-in support, not part of the program: an LD_PRELOAD library that lets Mono's
+ * SerialPort open a pseudo-terminal (the DIN module stand-in). A pty refuses the modem-line
+ * ioctls with ENOTTY; those alone are answered with success, all else passes through.
+ */
+#define _GNU_SOURCE
+#include <dlfcn.h>
+#include <errno.h>
+#include <stdarg.h>
+#include <sys/ioctl.h>
+
+int ioctl(int fd, unsigned long request, ...)
+{
+	static int (*real_ioctl)(int, unsigned long, void *);
+	va_list ap;
+	void *arg;
+	int result;
+
+	va_start(ap, request);
+	arg = va_arg(ap, void *);
+	va_end(ap);
+	if (!real_ioctl)
+		real_ioctl = (int (*)(int, unsigned long, void *))dlsym(RTLD_NEXT, "ioctl");
+	result = real_ioctl(fd, request, arg);
+	if (result == -1 && errno == ENOTTY &&
+	    (request == TIOCMGET || request == TIOCMSET || request == TIOCMBIS || request == TIOCMBIC)) {
+		if (request == TIOCMGET)
+			*(int *)arg = 0;
+		return 0;
+	}
+	return result;
+}

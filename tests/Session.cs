@@ -46,6 +46,15 @@ namespace BelsaNex.Tests
 		public Dictionary<string, object> Din =>
 			new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(File.ReadAllText(DinState));
 
+		/// <summary>Starts the activity server stand-in; returns the file its records go to.</summary>
+		public string StartServer()
+		{
+			var records = Path.Combine(Data, "records.txt");
+			Start("activity_server.py", records);
+			Wait(() => Listening(443));
+			return records;
+		}
+
 		public Process Start(string script, string arg)
 		{
 			var p = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(Stubs, script)}\" \"{arg}\"") { UseShellExecute = false });
@@ -121,6 +130,7 @@ namespace BelsaNex.Tests
 					Process.Start("kill", p.Id.ToString()).WaitForExit();
 				p.WaitForExit();
 			}
+			Directory.Delete(Data, true);
 		}
 
 		static string FindStubs()

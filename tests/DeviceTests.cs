@@ -143,6 +143,8 @@ namespace BelsaNex.Tests
 				s.StartDin("{}");
 				s.Open();
 				s.UseDin();
+				Assert.Equal(1, s.PressingOk(() => s.Click("btnDateTime_Click"), false));
+				Assert.False(s.Din.ContainsKey("clock"));
 				var before = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
 				Assert.Equal(1, s.PressingOk(() => s.Click("btnDateTime_Click")));
 				Assert.Contains(s.Din["clock"], new[] { before, DateTime.Now.ToString("yyyy-MM-dd HH:mm") });

@@ -39,6 +39,7 @@ namespace BelsaNex.Tests
 		public void StartDin(string json)
 		{
 			File.WriteAllText(DinState, json);
+			File.Delete(Port);
 			Start("din_module.py", DinState);
 			Wait(() => File.Exists(Port));
 		}
@@ -101,8 +102,9 @@ namespace BelsaNex.Tests
 
 		public void Click(string handler) => Call(handler, Form, EventArgs.Empty);
 
-		/// <summary>Runs the action, pressing OK on each message box it shows; returns how many it showed.</summary>
-		public int PressingOk(Action action)
+		/// <summary>Runs the action, pressing OK on each message box it shows (or closing it when ok is
+		/// false); returns how many it showed.</summary>
+		public int PressingOk(Action action, bool ok = true)
 		{
 			int boxes = 0;
 			var timer = new System.Windows.Forms.Timer { Interval = 200 };
@@ -111,7 +113,10 @@ namespace BelsaNex.Tests
 				foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != Form).ToList())
 				{
 					boxes++;
-					((Button)box.AcceptButton).PerformClick();
+					if (ok)
+						((Button)box.AcceptButton).PerformClick();
+					else
+						box.Close();
 				}
 			};
 			timer.Start();
@@ -122,14 +127,14 @@ namespace BelsaNex.Tests
 
 		public void Dispose()
 		{
-			Form?.Close();
-			Form?.Dispose();
 			foreach (var p in standIns)
 			{
 				if (!p.HasExited)
 					Process.Start("kill", p.Id.ToString()).WaitForExit();
 				p.WaitForExit();
 			}
+			Form?.Close();
+			Form?.Dispose();
 			Directory.Delete(Data, true);
 		}
 

@@ -56,12 +56,8 @@ namespace BelsaNex.Tests
 			return records;
 		}
 
-		public Process Start(string script, string arg)
-		{
-			var p = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(Stubs, script)}\" \"{arg}\"") { UseShellExecute = false });
-			standIns.Add(p);
-			return p;
-		}
+		void Start(string script, string arg) =>
+			standIns.Add(Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(Stubs, script)}\" \"{arg}\"") { UseShellExecute = false }));
 
 		public static void Wait(Func<bool> ready)
 		{
@@ -76,12 +72,11 @@ namespace BelsaNex.Tests
 			catch (SocketException) { return false; }
 		}
 
-		public BelsaNex Open()
+		public void Open()
 		{
 			Form = new BelsaNex();
 			Form.Show();
 			Application.DoEvents();
-			return Form;
 		}
 
 		public void UseDin() => Get<ComboBox>("cmbSeznam").SelectedItem = Port;

@@ -287,15 +287,15 @@ namespace BelsaNex
 			if ((cmbSeznam.SelectedItem is object))
 			{
 				Usb1.PortName = Conversions.ToString(cmbSeznam.SelectedItem);
-				Usb1.Open();
-				Usb1.Write("k");
-				Usb1.Write(pole, 0, 1);
-				// Only characters 2-5 of the key follow that byte; the first two are carried only
-				// through the sum.
-				Usb1.Write(Conversions.ToCharArrayRankOne(retazec), 2, 4);
-				Usb1.ReadTimeout = 5000;
 				try
 				{
+					Usb1.Open();
+					Usb1.Write("k");
+					Usb1.Write(pole, 0, 1);
+					// Only characters 2-5 of the key follow that byte; the first two are carried only
+					// through the sum.
+					Usb1.Write(Conversions.ToCharArrayRankOne(retazec), 2, 4);
+					Usb1.ReadTimeout = 5000;
 					Label1.Text = Usb1.ReadLine();
 				}
 				catch (Exception ex)
@@ -307,9 +307,7 @@ namespace BelsaNex
 					}
 				}
 				Usb1.Close();
-				// Substring(0, 2) throws if the reply is shorter than two characters, for example
-				// an empty line.
-				if (Label1.Text.Substring(0, 2) == "OK")
+				if (Label1.Text.StartsWith("OK"))
 				{
 					btnStart.Enabled = true;
 					btnServis.Enabled = true;
@@ -337,13 +335,13 @@ namespace BelsaNex
 			if ((cmbSeznam.SelectedItem is object))
 			{
 				Usb1.PortName = Conversions.ToString(cmbSeznam.SelectedItem);
-				Usb1.Open();
-				Usb1.Write("j");
-				// The short timeout keeps form load quick when nothing answers; a timeout leaves
-				// the identity as "unknown".
-				Usb1.ReadTimeout = 100;
 				try
 				{
+					Usb1.Open();
+					Usb1.Write("j");
+					// The short timeout keeps form load quick when nothing answers; a timeout, like a
+					// port that cannot be opened, leaves the identity as "unknown".
+					Usb1.ReadTimeout = 100;
 					identifikace = Usb1.ReadLine();
 					identifikace = VyjmiZnak(identifikace, '\n');
 					identifikace = VyjmiZnak(identifikace, '\r');
@@ -354,7 +352,8 @@ namespace BelsaNex
 					identifikace = "unknown";
 					ProjectData.ClearProjectError();
 				}
-				Usb1.DiscardInBuffer();
+				if (Usb1.IsOpen)
+					Usb1.DiscardInBuffer();
 				Usb1.Close();
 			}
 		}
@@ -571,7 +570,7 @@ namespace BelsaNex
 				Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\VArio\sn" + txbKomKod.Text);
 			SaveFileDialog1.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\VArio\sn" + txbKomKod.Text;
 			string odFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\VArio\sn" + txbKomKod.Text;
-			if (SaveFileDialog1.ShowDialog() == DialogResult.OK)
+			if (SaveFileDialog1.ShowDialog() == DialogResult.OK && File.Exists(filePath))
 			{
 				string kfilePath = SaveFileDialog1.FileName;
 				// Moves the file from the application data folder to the chosen place and removes
@@ -765,7 +764,7 @@ namespace BelsaNex
 				{
 					data[0] = 0 + 0x00;
 				}
-				if ((Information.IsNumeric(txbHeslo.Text) && Conversions.ToDouble(txbHeslo.Text) < 10000) == false)
+				if ((Information.IsNumeric(txbHeslo.Text) && Conversions.ToDouble(txbHeslo.Text) >= 0 && Conversions.ToDouble(txbHeslo.Text) < 10000) == false)
 				{
 					txbHeslo.ForeColor = Color.Red;
 					Interaction.MsgBox(Txt(26), MsgBoxStyle.OkOnly);
@@ -790,7 +789,10 @@ namespace BelsaNex
 				txbOffTime = txbTmp;
 				string vykonText = txbVykon.Text;
 				byte vykon = VykonValue(ref vykonText);
+				// Setting the field raises TextChanged, which must not drop the extra just taken.
+				int dif = difVykon;
 				txbVykon.Text = vykonText;
+				difVykon = dif;
 				// The module stores RF power offset by 80; ZobrazVykon strips that offset when
 				// reading. Power 7 with difVykon 2 is sent as 89.
 				data[8] = checked((byte)(vykon + 80));
@@ -823,6 +825,7 @@ namespace BelsaNex
 				{
 					Usb1.ReadTimeout = 5000;
 					Label1.Text = Txt(27) + Usb1.ReadLine();
+					endData = ScanData();
 				}
 				catch (Exception ex)
 				{
@@ -834,7 +837,6 @@ namespace BelsaNex
 					}
 				}
 				Usb1.Close();
-				endData = ScanData();
 			}
 			else
 			{
@@ -885,6 +887,15 @@ namespace BelsaNex
 				difVykon = checked(result - 7);
 				result = 7;
 				val = "7";
+			}
+			else if (result < 0)
+			{
+				txbVykon.ForeColor = Color.Red;
+				Interaction.MsgBox(Txt(26), MsgBoxStyle.OkOnly);
+				txbVykon.ForeColor = Color.Black;
+				difVykon = 0;
+				result = 0;
+				val = "0";
 			}
 			ToolTip1.SetToolTip(Label9, "RFM69 FSK + " + difVykon.ToString());
 			// Sends the capped value plus the hidden extra, so a module that reported 9 gets 9

@@ -84,4 +84,5 @@ try:
                 reply(line)
             reply("END")
 finally:
-    os.remove(link)
+    if os.path.lexists(link):
+        os.remove(link)

@@ -38,6 +38,10 @@ namespace BelsaNex.Tests
 				s.UseDin();
 				s.Call("Identita");
 				Assert.Equal("USB-DIN 2.1", s.Get<string>("identifikace"));
+
+				File.Delete(Session.Port);
+				s.Call("Identita");
+				Assert.Equal("unknown", s.Get<string>("identifikace"));
 			}
 		}
 
@@ -63,6 +67,10 @@ namespace BelsaNex.Tests
 				s.Click("btnSpojeni_Click");
 				Assert.False(s.Get<Button>("btnServis").Enabled);
 				Assert.False(s.Get<Button>("btnStart").Enabled);
+
+				File.Delete(Session.Port);
+				s.Click("btnSpojeni_Click");
+				Assert.Equal(s.Call("Txt", 6), s.Text("Label1"));
 			}
 		}
 
@@ -114,6 +122,9 @@ namespace BelsaNex.Tests
 				s.Type("txbVykon", "20");
 				Assert.Equal(1, s.PressingOk(() => s.Click("btnPosliKonst_Click")));
 				Assert.Equal(new object[] { 87 }, Stored(s, "rf_power"));
+				s.Type("txbVykon", "-3");
+				Assert.Equal(1, s.PressingOk(() => s.Click("btnPosliKonst_Click")));
+				Assert.Equal(new object[] { 80 }, Stored(s, "rf_power"));
 			}
 		}
 
@@ -126,6 +137,9 @@ namespace BelsaNex.Tests
 				Assert.Equal(1, s.PressingOk(() => s.Click("btnPosliKonst_Click")));
 				Assert.Equal("", s.Text("txbHeslo"));
 				Assert.Equal("", s.Get<string>("endData"));
+				Assert.Equal(new object[] { "0,0,4,2" }, Stored(s, "password"));
+				s.Type("txbHeslo", "-5");
+				Assert.Equal(1, s.PressingOk(() => s.Click("btnPosliKonst_Click")));
 				Assert.Equal(new object[] { "0,0,4,2" }, Stored(s, "password"));
 
 				s.Type("txbHeslo", "7");
@@ -156,11 +170,15 @@ namespace BelsaNex.Tests
 		{
 			using (var s = new Session())
 			{
-				var log = new[] { "2026-12-01 08:00 start", "2026-12-01 09:30 čas nastaven" };
-				s.StartDin("{\"log\": [\"" + string.Join("\", \"", log) + "\"]}");
+				s.StartDin("{}");
 				s.Open();
 				s.UseDin();
 				s.Type("txbKomKod", "1903001234");
+				// An empty log leaves no file, so confirming the save dialog has nothing to move.
+				Assert.Equal(1, s.PressingOk(() => s.Click("btnStart_Click")));
+
+				var log = new[] { "2026-12-01 08:00 start", "2026-12-01 09:30 čas nastaven" };
+				s.StartDin("{\"log\": [\"" + string.Join("\", \"", log) + "\"]}");
 				s.Call("Nacti", 'c', false, true, "");
 				var now = DateTime.Now;
 				var file = Path.Combine(s.Data, "VArio", "sn1903001234", $"{now.Year}_{now.Month}_{now.Day}_Zaznam.txt");

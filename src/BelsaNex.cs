@@ -298,13 +298,9 @@ namespace BelsaNex
 					Usb1.ReadTimeout = 5000;
 					Label1.Text = Usb1.ReadLine();
 				}
-				catch (Exception ex)
+				catch (Exception)
 				{
-					{
-						ProjectData.SetProjectError(ex);
-						Label1.Text = Txt(6);
-						ProjectData.ClearProjectError();
-					}
+					Label1.Text = Txt(6);
 				}
 				Usb1.Close();
 				if (Label1.Text.StartsWith("OK"))
@@ -346,11 +342,9 @@ namespace BelsaNex
 					identifikace = VyjmiZnak(identifikace, '\n');
 					identifikace = VyjmiZnak(identifikace, '\r');
 				}
-				catch (Exception ex)
+				catch (Exception)
 				{
-					ProjectData.SetProjectError(ex);
 					identifikace = "unknown";
-					ProjectData.ClearProjectError();
 				}
 				if (Usb1.IsOpen)
 					Usb1.DiscardInBuffer();
@@ -506,13 +500,9 @@ namespace BelsaNex
 				else
 					return false;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				{
-					ProjectData.SetProjectError(ex);
-					ProjectData.ClearProjectError();
-					return false;
-				}
+				return false;
 			}
 		}
 
@@ -602,11 +592,9 @@ namespace BelsaNex
 						Usb1.Encoding = enc;
 						radek = Usb1.ReadLine();
 					}
-					catch (Exception ex)
+					catch (Exception)
 					{
-						ProjectData.SetProjectError(ex);
 						Label1.Text = Txt(6);
-						ProjectData.ClearProjectError();
 						break;
 					}
 					if (radek.StartsWith("END"))
@@ -708,13 +696,9 @@ namespace BelsaNex
 					Label1.Text = Txt(2);
 					btnPosliKonst.Enabled = true;
 				}
-				catch (Exception ex)
+				catch (Exception)
 				{
-					{
-						ProjectData.SetProjectError(ex);
-						Label1.Text = Txt(6);
-						ProjectData.ClearProjectError();
-					}
+					Label1.Text = Txt(6);
 				}
 				Usb1.Close();
 				// Runs even after a read failure, so rtemp may still be 0 and the field then shows
@@ -827,14 +811,9 @@ namespace BelsaNex
 					Label1.Text = Txt(27) + Usb1.ReadLine();
 					endData = ScanData();
 				}
-				catch (Exception ex)
+				catch (Exception)
 				{
-					{
-						ProjectData.SetProjectError(ex);
-						var err = ex;
-						Label1.Text = Txt(6);
-						ProjectData.ClearProjectError();
-					}
+					Label1.Text = Txt(6);
 				}
 				Usb1.Close();
 			}
@@ -951,14 +930,9 @@ namespace BelsaNex
 						Usb1.ReadTimeout = 5000;
 						Label1.Text = Txt(27) + Usb1.ReadLine();
 					}
-					catch (Exception ex)
+					catch (Exception)
 					{
-						{
-							ProjectData.SetProjectError(ex);
-							var err = ex;
-							Label1.Text = Txt(6);
-							ProjectData.ClearProjectError();
-						}
+						Label1.Text = Txt(6);
 					}
 					Usb1.Close();
 				}

@@ -19,7 +19,7 @@ namespace BelsaNex
 		protected override void Dispose(bool disposing)
 		{
 			try {
-				if (disposing && components is object) {
+				if (disposing && components != null) {
 					components.Dispose();
 				}
 			}
@@ -32,7 +32,7 @@ namespace BelsaNex
 		private string endData = "";
 		private bool nacteno = false;
 		private int difVykon = 0;
-		public BelsaNex() : base()
+		public BelsaNex()
 		{
 			Load += Form1_Load;
 			FormClosing += BelsaNex_FormClosing;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.IO.Ports;
-using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using System.Text;
@@ -197,12 +196,12 @@ namespace BelsaNex
 
 		private void Form1_Load(object sender, EventArgs e)
 		{
-			var portNames = SerialPort.GetPortNames().ToArray();
+			var portNames = SerialPort.GetPortNames();
 			foreach (string portName in portNames)
 				cmbSeznam.Items.Add(portName);
 			// Selects a port automatically only when exactly one exists; otherwise the user must
 			// choose.
-			if (portNames.Count() == 1)
+			if (portNames.Length == 1)
 				cmbSeznam.SelectedItem = cmbSeznam.Items[0];
 			LastSetInfo();
 			Identita();
@@ -284,7 +283,7 @@ namespace BelsaNex
 			// The first key byte is the sum of the two character codes. It is checked, so a sum
 			// above 255 throws instead of wrapping.
 			pole[0] = checked((byte)(Strings.Asc(retazec[0]) + Strings.Asc(retazec[1])));
-			if ((cmbSeznam.SelectedItem is object))
+			if (cmbSeznam.SelectedItem != null)
 			{
 				Usb1.PortName = Conversions.ToString(cmbSeznam.SelectedItem);
 				try
@@ -294,7 +293,7 @@ namespace BelsaNex
 					Usb1.Write(pole, 0, 1);
 					// Only characters 2-5 of the key follow that byte; the first two are carried only
 					// through the sum.
-					Usb1.Write(Conversions.ToCharArrayRankOne(retazec), 2, 4);
+					Usb1.Write(retazec.ToCharArray(), 2, 4);
 					Usb1.ReadTimeout = 5000;
 					Label1.Text = Usb1.ReadLine();
 				}
@@ -322,13 +321,13 @@ namespace BelsaNex
 			else
 			{
 				Label1.ForeColor = Color.Red;
-			}// If (cmbSeznam.SelectedItem IsNot Nothing)
+			}
 		}// BtnSpojeni_Click
 
 
 		private void Identita()
 		{
-			if ((cmbSeznam.SelectedItem is object))
+			if (cmbSeznam.SelectedItem != null)
 			{
 				Usb1.PortName = Conversions.ToString(cmbSeznam.SelectedItem);
 				try
@@ -382,14 +381,12 @@ namespace BelsaNex
 			return str;
 		}
 
-		private object VlozZnak(string str)
+		private string VlozZnak(string str)
 		{
 			// Picks a random cut from 1 to the string length, so ";" never lands first. At the
 			// full length it is appended at the end.
-			var obj = Conversion.Int(str.Length * Microsoft.VisualBasic.VBMath.Rnd() + 1f);
-			int ind = checked((int)Math.Round(obj));
-			string result = str.Substring(0, ind);
-			return result + ";" + str.Substring(ind, checked(str.Length - result.Length));
+			int ind = (int)Conversion.Int(str.Length * VBMath.Rnd() + 1f);
+			return str.Substring(0, ind) + ";" + str.Substring(ind);
 		}
 
 		/// <summary>
@@ -408,8 +405,8 @@ namespace BelsaNex
 			int i = 0;
 			do
 			{
-				result = Conversions.ToString(VlozZnak(result));
-				i = checked(i + 1);
+				result = VlozZnak(result);
+				i++;
 			}
 			while (i <= 10);
 			return result;
@@ -421,7 +418,7 @@ namespace BelsaNex
 			while (str.IndexOf(ch) > -1)
 			{
 				str1 = str.Substring(0, str.IndexOf(ch));
-				str2 = checked(str.Substring(str.IndexOf(ch) + 1, str.Length - str1.Length - 1));
+				str2 = str.Substring(str.IndexOf(ch) + 1, str.Length - str1.Length - 1);
 				str = str1 + str2;
 			}
 			return str;
@@ -434,10 +431,9 @@ namespace BelsaNex
 			codeStr = VyjmiZnak(codeStr, ';');
 			codeStr = VyjmiZnak(codeStr, '\r');
 			codeStr = VyjmiZnak(codeStr, '\n');
-			int i, loopTo;
 			string odkod = "";
 			// Reads two hex digits at a time; an odd trailing digit is ignored.
-			for (i = 0, loopTo = codeStr.Length - 2; i <= loopTo; i = checked(i + 2))
+			for (int i = 0; i <= codeStr.Length - 2; i += 2)
 			{
 				string s = codeStr.Substring(i, 2);
 				odkod = odkod + Conversions.ToString(Strings.Chr(Conversions.ToInteger("&H" + s)));
@@ -463,10 +459,8 @@ namespace BelsaNex
 			string path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\alog.dat";
 			if (File.Exists(path))
 			{
-				bool poslano = false;
 				var sr = new StreamReader(path);
-				if (SendActivityOk(Odkoduj(sr.ReadToEnd())))
-					poslano = true;
+				bool poslano = SendActivityOk(Odkoduj(sr.ReadToEnd()));
 				sr.Close();
 				sr.Dispose();
 				// The file is deleted only after the reader is closed and the upload answered
@@ -481,24 +475,15 @@ namespace BelsaNex
 			string str = "";
 			try
 			{
-				var w = new WebClient();
-				try
+				using (var w = new WebClient())
 				{
 					w.Headers.Add("user-agent", "ObdaNia Service Module");
 					w.Headers.Add("Authorization: Basic <BASIC_AUTH_CREDENTIALS>");
 					str = w.UploadString("https://activity.example/sm.php", "<body>" + logStr + "</body>");
 				}
-				finally
-				{
-					if (w is object)
-						((IDisposable)w).Dispose();
-				}
 				// Only a reply starting with "OK" counts as delivered; any exception also counts
 				// as not delivered.
-				if (str.StartsWith("OK"))
-					return true;
-				else
-					return false;
+				return str.StartsWith("OK");
 			}
 			catch (Exception)
 			{
@@ -514,7 +499,7 @@ namespace BelsaNex
 		{
 			string str = CreateActivity() + "<startData>" + startData + "</startData>";
 			// endData is only present when values were written to the module in this session.
-			if (!(endData == ""))
+			if (endData != "")
 				str += "<endData>" + endData + "</endData>";
 			str += "</activity>";
 			if (!SendActivityOk(str))
@@ -535,7 +520,7 @@ namespace BelsaNex
 			// The file name holds the date and the translated word for log, so changing the
 			// language during a download splits it across two files.
 			string filePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\VArio\sn" + txbKomKod.Text + @"\" + datumvse + Txt(31) + ".txt";
-			var enc = new System.Text.UTF8Encoding();
+			var enc = new UTF8Encoding();
 			var sw = new StreamWriter(filePath, true, enc);
 			sw.WriteLine(save_str);
 			sw.Flush();
@@ -566,7 +551,7 @@ namespace BelsaNex
 				// Moves the file from the application data folder to the chosen place and removes
 				// the serial folder once it is empty.
 				Microsoft.VisualBasic.FileIO.FileSystem.MoveFile(filePath, kfilePath, true);
-				if (Directory.GetFiles(odFolder).Count() == 0)
+				if (Directory.GetFiles(odFolder).Length == 0)
 					Microsoft.VisualBasic.FileIO.FileSystem.DeleteDirectory(odFolder, Microsoft.VisualBasic.FileIO.DeleteDirectoryOption.DeleteAllContents);
 			}
 		}
@@ -577,13 +562,13 @@ namespace BelsaNex
 		/// </summary>
 		private void Nacti(char znak, bool oneOnly, bool ulozit, ref string radek)
 		{
-			var enc = new System.Text.UTF8Encoding();
-			if ((cmbSeznam.SelectedItem is object))
+			var enc = new UTF8Encoding();
+			if (cmbSeznam.SelectedItem != null)
 			{
 				Usb1.PortName = Conversions.ToString(cmbSeznam.SelectedItem); // USB1
 				Usb1.Open();
 				Usb1.ReadTimeout = 5000;
-				Usb1.Write(Conversions.ToString(znak));
+				Usb1.Write(znak.ToString());
 				Label1.Text = Txt(32);
 				do
 				{
@@ -618,11 +603,11 @@ namespace BelsaNex
 
 		private void PosliZnak(char znak)
 		{
-			if ((cmbSeznam.SelectedItem is object))
+			if (cmbSeznam.SelectedItem != null)
 			{
 				Usb1.PortName = Conversions.ToString(cmbSeznam.SelectedItem);
 				Usb1.Open();
-				Usb1.Write(Conversions.ToString(znak));
+				Usb1.Write(znak.ToString());
 				Usb1.Close();
 			}
 			else
@@ -643,22 +628,17 @@ namespace BelsaNex
 
 		private void NactiKonst()
 		{
-			byte vtmp0, rtemp, stupne, rele2, vtmp;
+			byte vtmp0, rtemp, rele2, vtmp;
 			int pass, i;
 			string strpass;
-			if ((cmbSeznam.SelectedItem is object))
+			if (cmbSeznam.SelectedItem != null)
 			{
 				Usb1.PortName = Conversions.ToString(cmbSeznam.SelectedItem);
 				Usb1.Open();
 				Label1.Text = Txt(1);
 				Usb1.ReadTimeout = 5000;
-				vtmp = 0;
-				vtmp0 = 0;
 				pass = 0;
-				i = 0;
-				rele2 = 0;
 				rtemp = 0;
-				stupne = 0;
 				Usb1.Write("s");
 				try
 				{
@@ -672,7 +652,7 @@ namespace BelsaNex
 						// Digits arrive most significant first and are weighted 1000, 100, 10, 1;
 						// bytes 4, 7, 2, 1 give 4721.
 						pass = checked((int)Math.Round(pass + Math.Pow(10d, i) * vtmp0));
-						i = checked(i - 1);
+						i--;
 					}
 					while (i >= 0);
 					strpass = pass.ToString();
@@ -722,7 +702,7 @@ namespace BelsaNex
 			// saving. Raw 9 shows 7 with difVykon 2.
 			if (vykon > 7)
 			{
-				difVykon = checked(vykon - 7);
+				difVykon = vykon - 7;
 				ToolTip1.SetToolTip(Label9, "RFM69 FSK + " + difVykon.ToString());
 				return "7";
 			}
@@ -736,17 +716,15 @@ namespace BelsaNex
 
 		private void btnPosliKonst_Click(object sender, System.EventArgs e)
 		{
-			if ((cmbSeznam.SelectedItem is object))
+			if (cmbSeznam.SelectedItem != null)
 			{
-				TextBox txbTmp;
 				Usb1.PortName = Conversions.ToString(cmbSeznam.SelectedItem);
-				byte[] data;
-				data = new byte[12];
+				var data = new byte[12];
 				if (chcbPassRes.Checked)
-					data[0] = 128 + 0x00;
+					data[0] = 0x80;
 				else
 				{
-					data[0] = 0 + 0x00;
+					data[0] = 0;
 				}
 				if ((Information.IsNumeric(txbHeslo.Text) && Conversions.ToDouble(txbHeslo.Text) >= 0 && Conversions.ToDouble(txbHeslo.Text) < 10000) == false)
 				{
@@ -762,15 +740,9 @@ namespace BelsaNex
 					Interaction.MsgBox(Txt(26), MsgBoxStyle.OkOnly);
 					return;
 				}
-				txbTmp = txbTepMax;
-				data[5] = PriradHodnotu(ref txbTmp, 15, 38);
-				txbTepMax = txbTmp;
-				txbTmp = txbFiltrMax;
-				data[6] = PriradHodnotu(ref txbTmp, 2, 30);
-				txbFiltrMax = txbTmp;
-				txbTmp = txbOffTime;
-				data[7] = PriradHodnotu(ref txbTmp, 2, 15);
-				txbOffTime = txbTmp;
+				data[5] = PriradHodnotu(txbTepMax, 15, 38);
+				data[6] = PriradHodnotu(txbFiltrMax, 2, 30);
+				data[7] = PriradHodnotu(txbOffTime, 2, 15);
 				string vykonText = txbVykon.Text;
 				byte vykon = VykonValue(ref vykonText);
 				// Setting the field raises TextChanged, which must not drop the extra just taken.
@@ -781,13 +753,10 @@ namespace BelsaNex
 				// reading. Power 7 with difVykon 2 is sent as 89.
 				data[8] = checked((byte)(vykon + 80));
 				data[9] = checked((byte)cmbRele2.SelectedIndex);
-				txbTmp = txbProplach;
-				data[10] = PriradHodnotu(ref txbTmp, 2, 5);
-				txbProplach = txbTmp;
+				data[10] = PriradHodnotu(txbProplach, 2, 5);
 				// Poslani..
 				int i;
 				Usb1.Open();
-				i = 0;
 				Usb1.Write("n");
 				i = 3;
 				do
@@ -797,7 +766,7 @@ namespace BelsaNex
 					// rebuilds it from four digit bytes.
 					data[4 - i] = checked((byte)(pass / Math.Round(Math.Pow(10d, i))));
 					pass = checked((int)Math.Round(pass % Math.Pow(10d, i)));
-					i = checked(i - 1);
+					i--;
 				}
 				while (i >= 0);
 				Label1.Text = Txt(4);
@@ -823,7 +792,7 @@ namespace BelsaNex
 			}
 		}
 
-		private byte PriradHodnotu(ref TextBox txb, byte min, byte max)
+		private byte PriradHodnotu(TextBox txb, byte min, byte max)
 		{
 			int i = Conversions.ToInteger(txb.Text);
 			if (i < min || i > max)
@@ -863,7 +832,7 @@ namespace BelsaNex
 				txbVykon.ForeColor = Color.Red;
 				Interaction.MsgBox(Txt(26), MsgBoxStyle.OkOnly);
 				txbVykon.ForeColor = Color.Black;
-				difVykon = checked(result - 7);
+				difVykon = result - 7;
 				result = 7;
 				val = "7";
 			}
@@ -906,13 +875,12 @@ namespace BelsaNex
 		{
 			// Drops the last three characters of the time text, which is meant to cut the seconds
 			// from the displayed time.
-			if (Interaction.MsgBox(Txt(29) + DateAndTime.Now.ToString().Substring(0, checked(DateAndTime.Now.ToString().Length - 3)) + " ?", MsgBoxStyle.OkCancel) == MsgBoxResult.Ok)
+			if (Interaction.MsgBox(Txt(29) + DateAndTime.Now.ToString().Substring(0, DateAndTime.Now.ToString().Length - 3) + " ?", MsgBoxStyle.OkCancel) == MsgBoxResult.Ok)
 			{
-				if ((cmbSeznam.SelectedItem is object))
+				if (cmbSeznam.SelectedItem != null)
 				{
 					Usb1.PortName = Conversions.ToString(cmbSeznam.SelectedItem);
-					byte[] dtar;
-					dtar = new byte[5];
+					var dtar = new byte[5];
 					// Each field is packed as BCD, tens in the high nibble; 47 minutes becomes
 					// 0x47. The year is sent as two digits after 2000.
 					dtar[0] = checked((byte)(DateAndTime.Now.Hour / 10 * 16 + DateAndTime.Now.Hour % 10));
@@ -946,7 +914,7 @@ namespace BelsaNex
 		private void btnStart_Click(object sender, System.EventArgs e)
 		{
 			string radek = "";
-			Nacti("c"[0], false, true, ref radek);
+			Nacti('c', false, true, ref radek);
 			SaveDialog();
 		}
 

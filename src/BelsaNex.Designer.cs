@@ -34,7 +34,7 @@ namespace BelsaNex
 		private int difVykon = 0;
 		public BelsaNex()
 		{
-			Load += Form1_Load;
+			Load += BelsaNex_Load;
 			FormClosing += BelsaNex_FormClosing;
 			InitializeComponent();
 		}

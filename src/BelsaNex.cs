@@ -194,7 +194,7 @@ namespace BelsaNex
 			Label1.Text = Txt(5);
 		}
 
-		private void Form1_Load(object sender, EventArgs e)
+		private void BelsaNex_Load(object sender, EventArgs e)
 		{
 			var portNames = SerialPort.GetPortNames();
 			foreach (string portName in portNames)
@@ -239,7 +239,7 @@ namespace BelsaNex
 			}
 		}
 
-		private void GetLastSet()
+		private void SaveLastSet()
 		{
 			if (Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\VArio") == false)
 				Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\VArio");
@@ -256,7 +256,7 @@ namespace BelsaNex
 		private void cmbLang_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			Otextuj();
-			GetLastSet();
+			SaveLastSet();
 		}
 
 		private string TransformSN(string kod)
@@ -628,7 +628,7 @@ namespace BelsaNex
 
 		private void NactiKonst()
 		{
-			byte vtmp0, rtemp, rele2, vtmp;
+			byte rezerva, digit, vykon, rele2;
 			int pass, i;
 			string strpass;
 			if (cmbSeznam.SelectedItem != null)
@@ -638,20 +638,20 @@ namespace BelsaNex
 				Label1.Text = Txt(1);
 				Usb1.ReadTimeout = 5000;
 				pass = 0;
-				rtemp = 0;
+				vykon = 0;
 				Usb1.Write("s");
 				try
 				{
 					// The first byte after "s" is read and discarded; the fields that follow are
 					// read by position, so skipping it shifts every value.
-					vtmp = checked((byte)Usb1.ReadByte()); // rezerva
+					rezerva = checked((byte)Usb1.ReadByte());
 					i = 3;
 					do
 					{
-						vtmp0 = checked((byte)Usb1.ReadByte());
+						digit = checked((byte)Usb1.ReadByte());
 						// Digits arrive most significant first and are weighted 1000, 100, 10, 1;
 						// bytes 4, 7, 2, 1 give 4721.
-						pass = checked((int)Math.Round(pass + Math.Pow(10d, i) * vtmp0));
+						pass = checked((int)Math.Round(pass + Math.Pow(10d, i) * digit));
 						i--;
 					}
 					while (i >= 0);
@@ -662,7 +662,7 @@ namespace BelsaNex
 					txbTepMax.Text = Conversions.ToString(checked((byte)Usb1.ReadByte()));
 					txbFiltrMax.Text = Conversions.ToString(checked((byte)Usb1.ReadByte()));
 					txbOffTime.Text = Conversions.ToString(checked((byte)Usb1.ReadByte()));
-					rtemp = checked((byte)Usb1.ReadByte());
+					vykon = checked((byte)Usb1.ReadByte());
 					rele2 = checked((byte)Usb1.ReadByte());
 					txbProplach.Text = Conversions.ToString(checked((byte)Usb1.ReadByte()));
 					// Only the lowest bit of the relay byte decides the relay mode; 0 and 2 both
@@ -681,9 +681,9 @@ namespace BelsaNex
 					Label1.Text = Txt(6);
 				}
 				Usb1.Close();
-				// Runs even after a read failure, so rtemp may still be 0 and the field then shows
+				// Runs even after a read failure, so vykon may still be 0 and the field then shows
 				// 0.
-				txbVykon.Text = ZobrazVykon(rtemp);
+				txbVykon.Text = ZobrazVykon(vykon);
 			}
 			else
 			{

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace BelsaNex.Tests
 {
-	/// <summary>The session report (job 8) and the upload of kept records at start (job 1).</summary>
+	/// <summary>The session report and the upload of kept records at start.</summary>
 	public class ActivityTests
 	{
 		const string Module = "{\"identity\": \"USB-DIN 2.1\", \"sn\": \"1903001234\", \"max_temp\": 28}";
